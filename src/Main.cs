@@ -19,7 +19,8 @@ namespace PlayerStatManager
         ObjectPool pool = new ObjectPool();
         /// <summary>
         /// Set only by the key handler: F3 sets it to true when opening, and both the second F3 and
-        /// Escape set it to false, so the next F3 always opens the menu again.
+        /// Escape set it to false. F3 also opens a menu that was closed some other way, so the next
+        /// F3 always opens the menu again.
         /// </summary>
         bool IsMenuAlreadyVisible = false;
         NativeItem money = new NativeItem("Set Money", "Sets the money of the current character.");
@@ -118,7 +119,7 @@ namespace PlayerStatManager
             {
                 // The menu is removed before it is added again so it is never registered twice,
                 // and any exception from Remove is ignored.
-                if (IsMenuAlreadyVisible == false)
+                if (IsMenuAlreadyVisible == false || menu.Visible == false)
                 {
                     try
                     {

@@ -35,6 +35,7 @@ public class MainTests
         Assert.Contains("> Set Money\n  Set Health\n  Set Armor\nSets the money of the current character.", open);
         Assert.Equal(2, Draws(Run("F3", "F3", "F3", "F3")));
         Assert.Equal(1, Draws(Run("F3", "Escape")));
+        Assert.Equal(2, Draws(Run("F3", "Back", "F3")));
     }
 
     [Fact]
