@@ -31,7 +31,7 @@ namespace PlayerStatManager
         {
             Tick += onTick;
             KeyDown += onKeyDown;
-            money.Activated += buttonClick;
+            money.Activated += moneySet;
             health.Activated += healthSet;
             armor.Activated += armorSet;
             menu.Add(money);
@@ -81,7 +81,7 @@ namespace PlayerStatManager
                 menu.Visible = true;
             }
         }
-        void buttonClick(object sender, EventArgs e)
+        void moneySet(object sender, EventArgs e)
         {
             menu.Visible = false;
             UI.Notify("Set the money amount. 8 numbers max.");
