@@ -46,14 +46,12 @@ namespace PlayerStatManager
             // it visible again, whether the parse works or fails.
             menu.Visible = false;
             UI.Notify("Set the armor amount. (0-100)");
-            var maxNameLenth = 3;
-            string msg = Game.GetUserInput(maxNameLenth);
+            string msg = Game.GetUserInput(3);
             try
             {
                 // Int32.Parse throws on empty input or non-digit text, such as "abc", and the
                 // catch turns that into a subtitle instead of a change to the character.
-                var msgtoInt = Int32.Parse(msg);
-                Game.Player.Character.Armor = msgtoInt;
+                Game.Player.Character.Armor = Int32.Parse(msg);
                 menu.Visible = true;
             }
             catch (Exception)
@@ -67,12 +65,10 @@ namespace PlayerStatManager
         {
             menu.Visible = false;
             UI.Notify("Set the health amount. Below 100: death | 200: full (0-200)");
-            var maxNameLenth = 3;
-            string msg = Game.GetUserInput(maxNameLenth);
+            string msg = Game.GetUserInput(3);
             try
             {
-                var msgtoInt = Int32.Parse(msg);
-                Game.Player.Character.Health = msgtoInt;
+                Game.Player.Character.Health = Int32.Parse(msg);
                 menu.Visible = true;
             }
             catch (Exception)
@@ -87,12 +83,10 @@ namespace PlayerStatManager
             UI.Notify("Set the money amount. 8 numbers max.");
             // Eight characters keep the value inside Int32: the largest entry is 99999999, so
             // Parse never overflows here.
-            var maxNameLenth = 8;
-            string msg = Game.GetUserInput(maxNameLenth);
+            string msg = Game.GetUserInput(8);
             try
             {
-                var msgtoInt = Int32.Parse(msg);
-                Game.Player.Money = msgtoInt;
+                Game.Player.Money = Int32.Parse(msg);
                 menu.Visible = true;
             }
             catch (Exception)
