@@ -19,8 +19,8 @@ namespace PlayerStatManager
         ObjectPool pool = new ObjectPool();
         /// <summary>
         /// Set only by the key handler: F3 sets it to true when opening, and both the second F3 and
-        /// Escape set it to false. F3 also opens a menu that was closed some other way, so the next
-        /// F3 always opens the menu again.
+        /// Escape set it to false, so the next F3 always opens the menu again.
+        /// F3 also opens a menu that was closed some other way.
         /// </summary>
         bool IsMenuAlreadyVisible = false;
         NativeItem money = new NativeItem("Set Money", "Sets the money of the current character.");
